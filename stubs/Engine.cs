@@ -63,7 +63,7 @@ namespace UnityEngine
                 invokes.Remove(i);
                 if (i.owner != null) Call(i.owner, i.method);
             }
-            foreach (var co in coroutines.ToList()) if (!co.done && co.Due) co.Step();
+            foreach (var co in coroutines.ToList()) if (!co.done && co.owner != null && co.Due) co.Step();
             coroutines.RemoveAll(co => co.done);
             Physics2D.Simulate();
             Physics2D.Contacts();
@@ -132,11 +132,10 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / 60;
-        public static float time => (float)Engine.Now;
         public static float timeScale = 1;
     }
 
-    public enum KeyCode { None, Space, E, LeftArrow, RightArrow, A, D }
+    public enum KeyCode { Space, E, LeftArrow, RightArrow, A, D }
 
     public static class Input
     {
@@ -146,7 +145,6 @@ namespace UnityEngine
         /// <summary>Only "Horizontal": -1 with LeftArrow or A held, +1 with RightArrow or D.</summary>
         public static float GetAxis(string axisName) =>
             (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1 : 0) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1 : 0);
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
     }
 
     public static class Random

@@ -9,14 +9,12 @@ namespace UnityEngine
 {
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
 
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse }
 
     public class Rigidbody2D : Component
     {
         public RigidbodyType2D bodyType;
         public Vector2 velocity;
-        public float mass = 1;
-        public float gravityScale = 1;
 
         public bool isKinematic
         {
@@ -24,14 +22,13 @@ namespace UnityEngine
             set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic;
         }
 
-        public void AddForce(Vector2 force, ForceMode2D mode) =>
-            velocity += mode == ForceMode2D.Impulse ? force / mass : force * Time.deltaTime / mass;
+        /// <summary>An impulse on a mass of 1.</summary>
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
     }
 
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
         internal virtual Vector2 Size => Vector2.zero;
         internal bool Active => enabled && !Gone && gameObject.activeInHierarchy;
 
@@ -39,9 +36,8 @@ namespace UnityEngine
         internal Box At(Vector3 position)
         {
             var scale = transform.lossyScale;
-            float x = position.x + offset.x * scale.x, y = position.y + offset.y * scale.y;
             float w = Size.x * Math.Abs(scale.x) / 2, h = Size.y * Math.Abs(scale.y) / 2;
-            return new Box { x0 = x - w, x1 = x + w, y0 = y - h, y1 = y + h };
+            return new Box { x0 = position.x - w, x1 = position.x + w, y0 = position.y - h, y1 = position.y + h };
         }
     }
 
@@ -118,7 +114,7 @@ namespace UnityEngine
             foreach (var body in Engine.components.OfType<Rigidbody2D>().Where(b => !b.Gone && b.gameObject.activeInHierarchy).ToList())
             {
                 if (body.bodyType == RigidbodyType2D.Static) continue;
-                if (body.bodyType == RigidbodyType2D.Dynamic) body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
+                if (body.bodyType == RigidbodyType2D.Dynamic) body.velocity.y -= 9.81f * Time.deltaTime;
                 Step(body, false);
                 Step(body, true);
             }

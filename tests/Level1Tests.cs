@@ -16,9 +16,12 @@ public class Level1Tests : Game
         Run("RightArrow 32");
         Assert.Equal(2, girl.position.x);
         Assert.Equal(1, girl.localScale.x);
+        var animator = Find<Animator>("Human");
         Assert.True(steps.isPlaying && !steps.mute);
+        Assert.Equal(1, animator.GetFloat("speed"));
         Run("wait 1");
         Assert.True(steps.mute);
+        Assert.Equal(0, animator.GetFloat("speed"));
         Assert.Equal(2, camera.position.x);
 
         Run("LeftArrow 90");
