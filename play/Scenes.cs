@@ -158,7 +158,6 @@ public static class Scenes
 
         var camera = Obj("Main Camera", 0, 2);
         camera.tag = "MainCamera";
-        camera.transform.position = new Vector3(0, 2, -10);
         camera.AddComponent<Camera>();
         var follow = camera.AddComponent<CameraController>();
         follow.mainRoomBoundaries = RoomBounds("MainRoomBounds", 10, 7, 40, 20);

@@ -97,9 +97,11 @@ public class CreatureTests : Game
         var creature = Find<Creature>("Creature");
         var ventRoom3 = Find<Ventilation>("VentRoom3");
 
-        Assert.Contains("sound vent", Run("E", "LeftArrow 30"));
+        Assert.DoesNotContain("sound vent", Run("E", "LeftArrow 24"));
+        Assert.Contains("sound vent", Run("LeftArrow 1"));
         Assert.Equal("ventOpen", ventRoom3.GetComponent<SpriteRenderer>().sprite.name);
         Assert.True(ventRoom3.outline.enabled);
+        Assert.NotNull(GameObject.Find("SpaceHint"));
         Assert.True(GameManager.instance.ventInRange);
 
         Run("Space", "wait 30");
