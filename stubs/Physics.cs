@@ -136,7 +136,8 @@ namespace UnityEngine
             if (body.bodyType == RigidbodyType2D.Dynamic && own != null && own.Active && !own.isTrigger)
             {
                 Box before = own.At(from), after = own.At(to);
-                if (Solids().Any(c => c.gameObject != body.gameObject && after.Overlaps(c.At(c.transform.position)) && !before.Overlaps(c.At(c.transform.position))))
+                var others = Solids().Where(c => c.gameObject != body.gameObject).Select(c => c.At(c.transform.position));
+                if (others.Any(box => after.Overlaps(box) && !before.Overlaps(box)))
                 {
                     if (!vertical) body.velocity.x = 0;
                     else
