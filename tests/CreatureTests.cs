@@ -29,7 +29,7 @@ public class CreatureTests : Game
         Assert.Equal(6, camera.transform.position.y, 3);
         Run("LeftArrow 16");
         Assert.Equal(2, camera.following);
-        Assert.Equal(5, -GameObject.Find("Creature").transform.position.x - 2);
+        Assert.Equal(-7, GameObject.Find("Creature").transform.position.x);
         Assert.Equal("09", timer.text);
         Run("wait 103");
         Assert.False(game.girlAnimator.GetBool("pressButton"));
