@@ -115,9 +115,9 @@ public class CameraController : MonoBehaviour
         Vector3 startingPos = transform.position;
         while (t < 1.0f)
         {
-            // Scaling by timeScale over the duration gives t from 0 to 1 in about
-            // transitionDuration seconds, e.g. 1 s at 60 fps adds about 0.0167 per frame.
-            t += Time.deltaTime * (Time.timeScale / transitionDuration);
+            // deltaTime is already scaled, so t goes from 0 to 1 in about transitionDuration
+            // seconds, e.g. 1 s at 60 fps adds about 0.0167 per frame.
+            t += Time.deltaTime / transitionDuration;
 
             transform.position = Vector3.Lerp(startingPos, target, t);
             yield return 0;

@@ -33,9 +33,7 @@ public class SleepingScientist : MonoBehaviour
             HideOutline();
         }
 
-        // Has no keyCardThrown guard, so each later press in range adds another impulse to the
-        // card.
-        if (inRange && Input.GetKeyDown(KeyCode.Space))
+        if (inRange && !keyCardThrown && Input.GetKeyDown(KeyCode.Space))
         {
             ThrowKeyCard();
             HideOutline();

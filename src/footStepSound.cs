@@ -17,8 +17,6 @@ public class footStepSound : MonoBehaviour
 
     void Update()
     {
-        // Runs every frame, so while walking PlayList is called again each frame and the clip
-        // restarts.
         if (characterController.isActiveAndEnabled && characterController.horizontalInput != 0 && characterController.isGrounded){
             PlaySound();
         }
@@ -29,7 +27,8 @@ public class footStepSound : MonoBehaviour
     }
 
     public void PlaySound(){
-        PlayList();
+        // Starts the chain only when none is pending, so the clip playing is not restarted.
+        if (!IsInvoking("PlayList")) PlayList();
         audioSource.mute = false;
     }
 

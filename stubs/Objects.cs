@@ -110,6 +110,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.Now + time));
 
+        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
+
         public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
     }
 

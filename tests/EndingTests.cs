@@ -18,6 +18,10 @@ public class EndingTests : Game
         Assert.Equal(-7.5f, scientist.KeyCard.GetComponent<Rigidbody2D>().velocity.x);
         Run("wait 10");
         Assert.False(scientist.GetComponent<Outlinable>().enabled);
+
+        var rising = scientist.KeyCard.GetComponent<Rigidbody2D>().velocity.y;
+        Run("Space");
+        Assert.True(scientist.KeyCard.GetComponent<Rigidbody2D>().velocity.y < rising);
     }
 
     [Fact]

@@ -14,6 +14,7 @@ public class Level1Tests : Game
         var camera = GameObject.Find("Main Camera").transform;
 
         Run("RightArrow 32");
+        Assert.Single(Engine.invokes, i => i.method == "PlayList");
         Assert.Equal(2, girl.position.x);
         Assert.Equal(1, girl.localScale.x);
         var animator = Find<Animator>("Human");
