@@ -155,6 +155,7 @@ namespace UnityEngine
         internal static void Contacts()
         {
             var colliders = Engine.components.OfType<Collider2D>().Where(c => c.Active).ToList();
+            var boxes = colliders.Select(c => c.At(c.transform.position)).ToList();
             var now = new Dictionary<(Collider2D, Collider2D), bool>();
             for (int i = 0; i < colliders.Count; i++)
             {
@@ -163,8 +164,7 @@ namespace UnityEngine
                     Collider2D a = colliders[i], b = colliders[j];
                     if (a.gameObject == b.gameObject || a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
-                    Box boxA = a.At(a.transform.position), boxB = b.At(b.transform.position);
-                    if (trigger ? !boxA.Overlaps(boxB) : boxA.Distance(boxB) > 0.01f) continue;
+                    if (trigger ? !boxes[i].Overlaps(boxes[j]) : boxes[i].Distance(boxes[j]) > 0.01f) continue;
                     now[(a, b)] = trigger;
                     if (contacts.TryGetValue((a, b), out var was) && was == trigger) continue;
                     if (trigger)
