@@ -48,7 +48,7 @@ public class GameManager : MonoBehaviour
     {
         if (inMainRoom)
         {
-            CheckConrtols();
+            CheckControls();
         }
         else
         {
@@ -73,7 +73,7 @@ public class GameManager : MonoBehaviour
         lightsAreOn = true;
     }
 
-    private void CheckConrtols()
+    private void CheckControls()
     {
         // Blocked while following is 3, so a second switch can't start during a camera pan.
         if (hasEMP && lightsAreOn && Input.GetKeyDown(KeyCode.E) && cameraController.following != 3)
@@ -109,7 +109,7 @@ public class GameManager : MonoBehaviour
         characterSelector.SwitchCharacter();
 
         StartCoroutine(cameraController.Transition());
-        // Set here, not in CheckConrtols, so the timer starts on the same frame as the switch.
+        // Set here, not in CheckControls, so the timer starts on the same frame as the switch.
         lightsAreOn = false;
 
         yield return new WaitForSeconds(switchTimer);
