@@ -132,7 +132,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / 60;
-        public static float timeScale = 1;
     }
 
     public enum KeyCode { Space, E, LeftArrow, RightArrow, A, D }
